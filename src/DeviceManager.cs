@@ -34,7 +34,7 @@ namespace EposCmd.Net
             // constructor overwrites them from the device, the named constructor keeps them.
             _baudrate = DefaultBaudrate;
             _timeout = DefaultTimeout;
-            _communication = Vcs.Helper.EposCmd.Initialization.Communication;
+            _communication = new Vcs.Helper.Initialization.Communication();
             // A null here throws before Cleanup is called, so the Init above is left unbalanced on
             // this path.
             if (_communication == null)
@@ -67,7 +67,7 @@ namespace EposCmd.Net
             VcsWrapper.Device.Init();
             _baudrate = DefaultBaudrate;
             _timeout = DefaultTimeout;
-            _communication = Vcs.Helper.EposCmd.Initialization.Communication;
+            _communication = new Vcs.Helper.Initialization.Communication();
             if (_communication == null)
             {
                 throw new DeviceException("Communication object cannot be created!");

@@ -1,4 +1,3 @@
-using EposCmd.Net.DeviceCmdSet.Device;
 using EposCmd.Net.VcsWrapper;
 
 namespace EposCmd.Net.DeviceCmdSet.Configuration

@@ -1,6 +1,5 @@
 namespace EposCmd.Net.Vcs.Helper.Operation
 {
-	using EposCmd.Net;
 	using EposCmd.Net.VcsWrapper;
 
 	internal class AdvancedCurrentMode : ErrorHandling
