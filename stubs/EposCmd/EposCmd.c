@@ -121,10 +121,17 @@ static int open_conn(int parent, const char *dev, const char *stack, const char 
     FAIL(E_BUFFER);
 }
 
-static void close_conn(struct conn *c)
+static void close_conn(struct conn *c);
+
+static void close_children(int parent)
 {
     for (int i = 0; i < 64; i++)
-        if (conns[i].handle && conns[i].parent == c->handle) close_conn(&conns[i]);
+        if (conns[i].handle && conns[i].parent == parent) close_conn(&conns[i]);
+}
+
+static void close_conn(struct conn *c)
+{
+    close_children(c->handle);
     for (int i = 0; i < 256; i++)
         if (nodes[i].handle == c->handle) nodes[i].handle = 0;
     c->handle = 0;
@@ -331,8 +338,7 @@ int VCS_CloseSubDevice(int h, u32 *err)
 int VCS_CloseAllSubDevices(int h, u32 *err)
 {
     CONN;
-    for (int i = 0; i < 64; i++)
-        if (conns[i].handle && conns[i].parent == c->handle) close_conn(&conns[i]);
+    close_children(c->handle);
     return 1;
 }
 
@@ -446,9 +452,10 @@ int VCS_GetBaudrateSelection(const char *dev, const char *stack, const char *itf
 {
     if (!listed(devices, dev) || !listed(stacks, stack) || !listed(interfaces, itf) || !listed(ports, port))
         FAIL(E_NAME);
-    if (start < 0 || start >= 4) FAIL(E_INDEX);
+    int count = sizeof bauds / sizeof *bauds - 1;
+    if (start < 0 || start >= count) FAIL(E_INDEX);
     *baud = bauds[start];
-    *end = start == 3;
+    *end = start == count - 1;
     return 1;
 }
 
