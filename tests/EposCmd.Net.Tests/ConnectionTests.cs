@@ -136,6 +136,13 @@ namespace EposCmd.Net.Tests
                 Assert.Equal(StandIn.Interface, name);
                 advanced.GetPortName(ref name);
                 Assert.Equal(StandIn.Port, name);
+
+                var helper = new Vcs.Helper.Initialization.Advanced();
+                string stack = null, itf = null, port = null;
+                Assert.True(helper.VcsGetProtocolStackNameSelection(StandIn.DeviceName, 1, ref stack, ref end));
+                Assert.True(helper.VcsGetInterfaceNameSelection(StandIn.DeviceName, StandIn.ProtocolStack, 1, ref itf, ref end));
+                Assert.True(helper.VcsGetPortNameSelection(StandIn.DeviceName, StandIn.ProtocolStack, StandIn.Interface, 0, ref port, ref end));
+                Assert.Equal(("SimCAN", "SimRS232", StandIn.Port), (stack, itf, port));
             }
         }
     }

@@ -23,7 +23,7 @@ namespace EposCmd.Net.Vcs.Helper.Initialization
         /// The selection is read for the given device name. Success is true only when the library
         /// returns exactly 1, not for any other non-zero value.
         /// </summary>
-        public bool VcsGetProtocolStackNameSelection(string deviceName, int startOfSelection, string protocolStackNameSel, ref int endOfSelection)
+        public bool VcsGetProtocolStackNameSelection(string deviceName, int startOfSelection, ref string protocolStackNameSel, ref int endOfSelection)
         {
             return Device.VcsGetProtocolStackNameSelection(deviceName, startOfSelection, ref protocolStackNameSel, ref endOfSelection, ref ErrorCode) == 1;
         
@@ -33,7 +33,7 @@ namespace EposCmd.Net.Vcs.Helper.Initialization
         /// The protocol stack name must be one offered for deviceName. Success is true only on a
         /// return of exactly 1.
         /// </summary>
-        public bool VcsGetInterfaceNameSelection(string deviceName, string protocolStackName, int startOfSelection, string interfaceNameSel, ref int endOfSelection)
+        public bool VcsGetInterfaceNameSelection(string deviceName, string protocolStackName, int startOfSelection, ref string interfaceNameSel, ref int endOfSelection)
         {
             return Device.VcsGetInterfaceNameSelection(deviceName, protocolStackName, startOfSelection, ref interfaceNameSel, ref endOfSelection, ref ErrorCode) == 1;
         
@@ -43,7 +43,7 @@ namespace EposCmd.Net.Vcs.Helper.Initialization
         /// The three names narrow the choice in order: device, then stack, then interface. Success
         /// is true only on a return of exactly 1.
         /// </summary>
-        public bool VcsGetPortNameSelection(string deviceName, string protocolStackName, string interfaceName, int startOfSelection, string portNameSel, ref int endOfSelection)
+        public bool VcsGetPortNameSelection(string deviceName, string protocolStackName, string interfaceName, int startOfSelection, ref string portNameSel, ref int endOfSelection)
         {
             return Device.VcsGetPortNameSelection(deviceName, protocolStackName, interfaceName, startOfSelection, ref portNameSel, ref endOfSelection, ref ErrorCode) == 1;
         
