@@ -148,11 +148,12 @@ namespace EposCmd.Net.VcsWrapper
         }
 
         /// <summary>
-        /// Fills dataBuffer with the whole recorder buffer; bufferSizeRead gives the bytes used.
+        /// Fills dataBuffer, of which bufferSizeToRead bytes may be written, with the whole recorder
+        /// buffer; bufferSizeRead gives the bytes used.
         /// </summary>
-        public static int VcsReadDataBuffer(int keyHandle, ushort nodeId, ref byte[] dataBuffer, ref uint bufferSizeRead, ref ushort vectorStartOffset, ref ushort maxNbOfSamples, ref ushort numberOfRecordedSamples, ref uint errorCode)
+        public static int VcsReadDataBuffer(int keyHandle, ushort nodeId, ref byte[] dataBuffer, uint bufferSizeToRead, ref uint bufferSizeRead, ref ushort vectorStartOffset, ref ushort maxNbOfSamples, ref ushort numberOfRecordedSamples, ref uint errorCode)
         {
-            return ReadDataBuffer(keyHandle, nodeId, dataBuffer, (uint)dataBuffer.Length, ref bufferSizeRead, ref vectorStartOffset, ref maxNbOfSamples, ref numberOfRecordedSamples, ref errorCode);
+            return ReadDataBuffer(keyHandle, nodeId, dataBuffer, bufferSizeToRead, ref bufferSizeRead, ref vectorStartOffset, ref maxNbOfSamples, ref numberOfRecordedSamples, ref errorCode);
         }
 
         public static int VcsExtractChannelDataVector(int keyHandle, ushort nodeId, byte channelNumber, ref byte[] dataBuffer, uint bufferSize, ref byte[] dataVectorBuffer, uint vectorBufferSize, ushort vectorStartOffset, ushort maxNbOfSamples, ushort numberOfRecordedSamples, ref uint errorCode)

@@ -20,7 +20,7 @@ namespace EposCmd.Net.DeviceCmdSet.DataRecorder
         /// </summary>
         public void ReadDataBuffer(ref byte[] dataBuffer, uint bufferSizeToRead, ref uint bufferSizeRead, ref ushort vectorStartOffset, ref ushort maxNbOfSamples, ref ushort numberOfRecordedSamples)
         {
-            if (VcsWrapper.Device.VcsReadDataBuffer(KeyHandle, NodeId, ref dataBuffer, ref bufferSizeRead, ref vectorStartOffset, ref maxNbOfSamples, ref numberOfRecordedSamples, ref ErrorCode) == 0)
+            if (VcsWrapper.Device.VcsReadDataBuffer(KeyHandle, NodeId, ref dataBuffer, bufferSizeToRead, ref bufferSizeRead, ref vectorStartOffset, ref maxNbOfSamples, ref numberOfRecordedSamples, ref ErrorCode) == 0)
             {
                 throw new DeviceException("VcsReadDataBuffer failed!", ErrorCode);
             }

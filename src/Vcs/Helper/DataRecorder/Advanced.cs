@@ -10,7 +10,7 @@ namespace EposCmd.Net.Vcs.Helper.DataRecorder
         /// </summary>
         public bool VcsReadDataBuffer(int keyHandle, ushort nodeId, ref byte[] dataBuffer, uint bufferSizeToRead, ref uint bufferSizeRead, ref ushort vectorStartOffset, ref ushort maxNbOfSamples, ref ushort numberOfRecordedSamples)
         {
-            return Device.VcsReadDataBuffer(keyHandle, nodeId, ref dataBuffer, ref bufferSizeRead, ref vectorStartOffset, ref maxNbOfSamples, ref numberOfRecordedSamples, ref ErrorCode) != 0;
+            return Device.VcsReadDataBuffer(keyHandle, nodeId, ref dataBuffer, bufferSizeToRead, ref bufferSizeRead, ref vectorStartOffset, ref maxNbOfSamples, ref numberOfRecordedSamples, ref ErrorCode) != 0;
         
         }
 
