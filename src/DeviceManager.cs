@@ -52,7 +52,17 @@ namespace EposCmd.Net
             }
             // Reading the settings right after opening makes the cached baudrate and timeout match
             // the opened device rather than the defaults.
-            GetProtocolStackSettings(ref _baudrate, ref _timeout); // obtain current baudrate
+            try
+            {
+                GetProtocolStackSettings(ref _baudrate, ref _timeout); // obtain current baudrate
+            }
+            catch
+            {
+                // The caller gets no object to dispose, so the opened handle and Init are
+                // released here before the exception goes on.
+                Dispose(true);
+                throw;
+            }
         }
 
         /// <summary>
