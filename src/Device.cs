@@ -80,14 +80,14 @@ namespace EposCmd.Net
     /// Each command group gets a copy of the handle and node id, so changing KeyHandle or NodeId
     /// later does not reach groups already created.
     /// </summary>
-    internal class VirtualDevice2Impl : Device
+    internal class VirtualDevice : Device
     {
         private Initialization _initialization;
         private Configuration _configuration;
         private LowLayer _lowLayer;
         private DataRecorder _dataRecording;
         private Operation _operation;
-        internal VirtualDevice2Impl(int keyHandle, ushort nodeId)
+        internal VirtualDevice(int keyHandle, ushort nodeId)
         {
             KeyHandle = keyHandle;
             NodeId = nodeId;

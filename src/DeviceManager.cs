@@ -277,7 +277,7 @@ namespace EposCmd.Net
         {
             // No connection is opened; the device shares the manager's handle, so it becomes
             // unusable once the manager is disposed.
-            return new VirtualDevice2Impl(_keyHandle, nodeId);
+            return new VirtualDevice(_keyHandle, nodeId);
         }
 
         /// <summary>
@@ -288,7 +288,7 @@ namespace EposCmd.Net
         /// <returns>subdevice</returns>
         public Device CreateSubDevice(ushort nodeId)
         {
-            VirtualDevice2Impl subdevice = null;
+            VirtualDevice subdevice = null;
             if (_communication != null)
             {
                 // Opens a separate handle through the parent; Dispose closes it via
@@ -296,7 +296,7 @@ namespace EposCmd.Net
                 int keyHandle = _communication.VcsOpenSubDeviceDlg(_keyHandle);
                 if (keyHandle != 0)
                 {
-                    subdevice = new VirtualDevice2Impl(keyHandle, nodeId);
+                    subdevice = new VirtualDevice(keyHandle, nodeId);
                 }
             }
             // Returns null instead of throwing when the manager is disposed or the dialog yields
@@ -316,13 +316,13 @@ namespace EposCmd.Net
         /// <returns>The created subdevice.</returns>
         public Device CreateSubDevice(string subDeviceName, string protocolStackName, ushort nodeId)
         {
-            VirtualDevice2Impl subdevice = null;
+            VirtualDevice subdevice = null;
             if (_communication != null)
             {
                 int keyHandle = _communication.VcsOpenSubDevice(_keyHandle, subDeviceName, protocolStackName);
                 if (keyHandle != 0)
                 {
-                    subdevice = new VirtualDevice2Impl(keyHandle, nodeId);
+                    subdevice = new VirtualDevice(keyHandle, nodeId);
                 }
             }
             // Null on failure, as in the dialog overload; the driver error is not surfaced here.
