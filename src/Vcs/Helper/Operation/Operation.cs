@@ -20,7 +20,7 @@ namespace EposCmd.Net.Vcs.Helper.Operation
         private readonly CurrentMode _currentMode;
         private readonly MasterEncoderMode _masterEncoderMode;
         private readonly StepDirectionMode _stepDirectionMode;
-        private readonly InputOutput _mIo;
+        private readonly InputOutput _inputOutput;
 
         /// <summary>
         /// Every helper is created eagerly and held in readonly fields. The properties therefore
@@ -41,7 +41,7 @@ namespace EposCmd.Net.Vcs.Helper.Operation
             _currentMode = new CurrentMode();
             _masterEncoderMode = new MasterEncoderMode();
             _stepDirectionMode = new StepDirectionMode();
-            _mIo = new InputOutput();
+            _inputOutput = new InputOutput();
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace EposCmd.Net.Vcs.Helper.Operation
 
         public InputOutput Io
         {
-            get { return _mIo; }
+            get { return _inputOutput; }
         }
     }
 }
