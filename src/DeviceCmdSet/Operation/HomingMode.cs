@@ -79,16 +79,16 @@ namespace EposCmd.Net.DeviceCmdSet.Operation
         {
             // The locals start at 0, so the caller's flags are written only after a successful
             // call. On an exception both refs keep their old values.
-            int ha = 0;
-            int he = 0;
-            if (VcsWrapper.Device.VcsGetHomingState(KeyHandle, NodeId, ref ha, ref he, ref ErrorCode) == 0)
+            int attainedFlag = 0;
+            int errorFlag = 0;
+            if (VcsWrapper.Device.VcsGetHomingState(KeyHandle, NodeId, ref attainedFlag, ref errorFlag, ref ErrorCode) == 0)
             {
                 throw new DeviceException("VcsGetHomingState failed!", ErrorCode);
             }
             // Only exactly 1 counts as true. Any other value, including other nonzero ones, maps
             // to false.
-            homingAttained = ha == 1;
-            homingError = he == 1;
+            homingAttained = attainedFlag == 1;
+            homingError = errorFlag == 1;
         }
     }
 }
