@@ -1,6 +1,4 @@
-using System.Diagnostics;
 using EposCmd.Net;
-using Debug = System.Diagnostics.Debug;
 
 namespace EposCmd.Net.Vcs.Helper.Configuration
 {
