@@ -91,9 +91,7 @@ namespace EposCmd.Net
         {
             KeyHandle = keyHandle;
             NodeId = nodeId;
-            // The constructor argument and the just-set property carry the same value, so mixing
-            // them changes nothing.
-            _initialization = new Initialization(keyHandle, nodeId);
+            _initialization = new Initialization(KeyHandle, NodeId);
             _configuration = new Configuration(KeyHandle, NodeId);
             _lowLayer = new LowLayer(KeyHandle, NodeId);
             _dataRecording = new DataRecorder(KeyHandle, NodeId);
